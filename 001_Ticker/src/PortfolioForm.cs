@@ -213,9 +213,9 @@ namespace Ticker
         {
             if (watchFormDataGridView.CurrentRow != null)
             {
-                // Removing the bound grid row removes it from the table behind it, so the write
-                // that follows saves the list without it.
-                watchFormDataGridView.Rows.Remove(watchFormDataGridView.CurrentRow);
+                // Removing the row's item through the binding source removes it from the table
+                // behind it, so the write that follows saves the list without it.
+                bs.Remove(watchFormDataGridView.CurrentRow.DataBoundItem);
                 XMLInterface.WriteLocalTickerXMLFile(ttdtNew);
                 // After a delete nothing may be selected; selecting the last row keeps Delete
                 // usable, and an empty grid (count minus one is -1) is left alone.
