@@ -87,6 +87,15 @@ namespace Ticker.Tests
         }
 
         [Fact]
+        public void PortfolioThatCannotBeReadIsKept()
+        {
+            File.WriteAllText("portfolio.lanlenor", "<TickerDataSet><TickerTable><Ticker>MSFT</Ticker></TickerTable>");
+
+            Assert.StartsWith("Your portfolio could not be read", Messages(() => new TickerForm().Show()).Single());
+            Assert.Equal("<TickerDataSet><TickerTable><Ticker>MSFT</Ticker></TickerTable>", File.ReadAllText("portfolio.lanlenor.bak"));
+        }
+
+        [Fact]
         public void PortfolioWindowIsSortedColouredAndPlacedBottomRight()
         {
             Start();

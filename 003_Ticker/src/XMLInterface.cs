@@ -128,6 +128,17 @@ namespace Ticker
             }
             catch( Exception re )
             {
+                // The next save writes over the file: keep a copy of what could not be read
+                String kept = tickerFileName + ".bak";
+                try
+                {
+                    File.Copy( tickerFileName, kept, true );
+                }
+                catch( Exception ce )
+                {
+                    kept = tickerFileName;
+                }
+                MessageBox.Show( String.Format( "Your portfolio could not be read: {0}\nIt is kept in {1}.", re.Message, kept ), "Portfolio Not Read", MessageBoxButtons.OK, MessageBoxIcon.Error );
             }
             return tds;
         }
