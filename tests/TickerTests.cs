@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -93,6 +95,26 @@ namespace Ticker.Tests
 
             Assert.StartsWith("Your portfolio could not be read", Messages(() => new TickerForm().Show()).Single());
             Assert.Equal("<TickerDataSet><TickerTable><Ticker>MSFT</Ticker></TickerTable>", File.ReadAllText("portfolio.lanlenor.bak"));
+        }
+
+        [Fact]
+        public void QuotesAreReadTheSameUnderACommaLocale()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Start();
+                Add(OpenPortfolio(), "IBM");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            string saved = File.ReadAllText("portfolio.lanlenor");
+            Assert.Contains("<CurrentPrice>192.25</CurrentPrice>", saved);
+            Assert.Contains("<PreviousClosePrice>172.3</PreviousClosePrice>", saved);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Net;
 using System.IO;
+using System.Globalization;
 using Ticker;
 
 namespace Ticker
@@ -305,10 +306,10 @@ namespace Ticker
                             }
                             else
                             {
-                                tr.PreviousClosePrice = Convert.ToSingle( results[1] );
-                                tr.OpenPrice = Convert.ToSingle( results[2] );
-                                tr.CurrentPrice = Convert.ToSingle( results[3] );
-                                tr.ChangePrice = Convert.ToSingle( results[4] );
+                                tr.PreviousClosePrice = Convert.ToSingle( results[1], CultureInfo.InvariantCulture );
+                                tr.OpenPrice = Convert.ToSingle( results[2], CultureInfo.InvariantCulture );
+                                tr.CurrentPrice = Convert.ToSingle( results[3], CultureInfo.InvariantCulture );
+                                tr.ChangePrice = Convert.ToSingle( results[4], CultureInfo.InvariantCulture );
                                 getDataSuccess = true;
                             }
                         }
@@ -360,10 +361,10 @@ namespace Ticker
                                     TickerDataSet.TickerTableRow row = stdt.FindByTicker( results[0].ToString() );
                                     if( row != null )
                                     {
-                                        row.PreviousClosePrice = Convert.ToSingle( results[1] );
-                                        row.OpenPrice = Convert.ToSingle( results[2] );
-                                        row.CurrentPrice = Convert.ToSingle( results[3] );
-                                        row.ChangePrice = Convert.ToSingle( results[4] );
+                                        row.PreviousClosePrice = Convert.ToSingle( results[1], CultureInfo.InvariantCulture );
+                                        row.OpenPrice = Convert.ToSingle( results[2], CultureInfo.InvariantCulture );
+                                        row.CurrentPrice = Convert.ToSingle( results[3], CultureInfo.InvariantCulture );
+                                        row.ChangePrice = Convert.ToSingle( results[4], CultureInfo.InvariantCulture );
                                     }
                                 }
                             }
