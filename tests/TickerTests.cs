@@ -208,15 +208,16 @@ namespace Ticker.Tests
             Start();
             PortfolioForm portfolio = OpenPortfolio();
             DateTime started = TickerForm.LastUpdated;
-            server.Quotes("AAPL,189.50,190.10,200.00\nMSFT,410.00,409.25,411.00\n");
+            // MSFT, asked for first, is no longer served: it keeps its price, and AAPL is still updated.
+            server.Quotes("AAPL,189.50,190.10,200.00\n");
 
-            Messages(() => Control<Button>(portfolio, "refreshButton").PerformClick());
+            Assert.Empty(Messages(() => Control<Button>(portfolio, "refreshButton").PerformClick()));
 
             DataGridView grid = Control<DataGridView>(portfolio, "watchFormDataGridView");
-            Assert.Equal(new object[] { 200f, 411f }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[3].Value));
+            Assert.Equal(new object[] { 200f, 405.75f }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[3].Value));
             Assert.Contains("AAPL " + 200.ToString("C2") + " +10.50", Control<Label>(tickerForm, "tickerLabel").Text);
             Assert.True(TickerForm.LastUpdated > started);
-            Assert.Contains("<CurrentPrice>411</CurrentPrice>", File.ReadAllText("portfolio.lanlenor"));
+            Assert.Contains("<CurrentPrice>200</CurrentPrice>", File.ReadAllText("portfolio.lanlenor"));
         }
 
         [Fact]
@@ -230,6 +231,9 @@ namespace Ticker.Tests
             AppDomain domain = AppDomain.CreateDomain("proxied", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
+                // A fetch that fails shows a message box: answer it rather than wait.
+                domain.SetData("answer", DialogResult.OK);
+                domain.DoCallBack(MessageBoxes.AnswerInThisDomain);
                 domain.DoCallBack(StartAndClose);
             }
             finally

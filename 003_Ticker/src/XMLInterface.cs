@@ -359,7 +359,7 @@ namespace Ticker
                                 {
                                     results = line.Split( ',' );
                                     TickerDataSet.TickerTableRow row = stdt.FindByTicker( results[0].ToString() );
-                                    if( row != null )
+                                    if( row != null && results[1].CompareTo( "NotValid" ) != 0 )
                                     {
                                         row.PreviousClosePrice = Convert.ToSingle( results[1], CultureInfo.InvariantCulture );
                                         row.OpenPrice = Convert.ToSingle( results[2], CultureInfo.InvariantCulture );
@@ -376,6 +376,7 @@ namespace Ticker
             }
             catch( Exception ex )
             {
+                MessageBox.Show( "Verify that you are connected to the internet and that your proxy server information (if applicable) is entered in Settings.\nIf all your Settings are correct then the update server may be undergoing maintenance.", "Update Failed", MessageBoxButtons.OK, MessageBoxIcon.Error );
             }
         }
 
