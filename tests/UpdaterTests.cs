@@ -64,6 +64,15 @@ namespace Ticker.Tests
         }
 
         [Fact]
+        public void BrokenUpdateIsNotReportedAsApplied()
+        {
+            server.Publish("2.0", "news-2.0.txt");
+            File.WriteAllText(Path.Combine(server.Folder, "update", "Ticker.zip"), "not a zip");
+
+            Assert.Equal(new[] { Offer, "The update could not be applied: Cannot find central directory" }, RunUpdater(DialogResult.Yes, "1.0").Take(2));
+        }
+
+        [Fact]
         public void VersionIsComparedWithTheServedOne()
         {
             server.Publish("2.0", "news-2.0.txt");

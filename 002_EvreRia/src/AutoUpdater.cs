@@ -167,15 +167,15 @@ namespace EvreRia
 
                 // Remove the zipfile from this location
                 File.Delete(AutoUpdater.tempAppNameZip);
+
+                MessageBox.Show("The update has been applied successfully.", "LANLENOR Updater", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                MessageBox.Show(String.Format("The update could not be applied: {0}", ex.Message), "LANLENOR Updater", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            MessageBox.Show("The update has been applied successfully.", "LANLENOR Updater", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-
-            //Start the ticker with the new files
+            //Start the ticker again, with the new files when they were applied
             startApplication();
         }
 
