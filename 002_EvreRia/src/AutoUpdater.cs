@@ -202,6 +202,8 @@ namespace EvreRia
             {
                 Process p = Process.GetProcessById(id);
                 p.Kill();
+                // Its files stay locked until it has exited
+                p.WaitForExit();
             }
         }
 
