@@ -83,7 +83,7 @@ namespace Ticker.Tests
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "news-2.0.txt")));
 
             server.Publish(null, null);
-            Assert.Equal(UpToDate, RunUpdater(DialogResult.OK, "1.0").First());
+            Assert.Equal(new[] { "The remote server returned an error: (404) Not Found." }, RunUpdater(DialogResult.OK, "1.0"));
 
             Assert.Equal(new[] { "Index was outside the bounds of the array." }, RunUpdater(DialogResult.OK));
         }

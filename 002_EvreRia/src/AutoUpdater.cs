@@ -137,7 +137,8 @@ namespace EvreRia
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message);
+                // A failed check is no proof that this version is up to date: Main prints the error
+                throw;
             }
 
             return AutoUpdater.hasUpdates;
