@@ -326,12 +326,12 @@ namespace Ticker
             return getDataSuccess;
         }
 
-        public static void GetRemoteTickerInformationBulk( TickerDataSet.TickerTableDataTable stdt )
+        public static void GetRemoteTickerInformationBulk( TickerDataSet.TickerTableDataTable ttdt )
         {
             try
             {
                 String stocks = "";
-                foreach( TickerDataSet.TickerTableRow tr in stdt )
+                foreach( TickerDataSet.TickerTableRow tr in ttdt )
                 {
                     if( stocks.CompareTo( "" ) != 0 )
                         stocks += ";";
@@ -358,7 +358,7 @@ namespace Ticker
                                 if( line != null )
                                 {
                                     results = line.Split( ',' );
-                                    TickerDataSet.TickerTableRow row = stdt.FindByTicker( results[0].ToString() );
+                                    TickerDataSet.TickerTableRow row = ttdt.FindByTicker( results[0].ToString() );
                                     if( row != null && results[1].CompareTo( "NotValid" ) != 0 )
                                     {
                                         row.PreviousClosePrice = Convert.ToSingle( results[1], CultureInfo.InvariantCulture );
