@@ -284,7 +284,7 @@ namespace Ticker
             {
                 WebProxy wp = GetWebProxy();
 
-                HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create( Cryptography.Decrypt( remoteDataSource, lanlenor ) + tr.Ticker.ToString() );
+                HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create( Cryptography.Decrypt( remoteDataSource, lanlenor ) + tr.Ticker );
                 if( wp != null )
                     hwr.Proxy = wp;
                 hwr.UserAgent = userAgent;
@@ -358,7 +358,7 @@ namespace Ticker
                                 if( line != null )
                                 {
                                     results = line.Split( ',' );
-                                    TickerDataSet.TickerTableRow row = ttdt.FindByTicker( results[0].ToString() );
+                                    TickerDataSet.TickerTableRow row = ttdt.FindByTicker( results[0] );
                                     if( row != null && results[1].CompareTo( "NotValid" ) != 0 )
                                     {
                                         row.PreviousClosePrice = Convert.ToSingle( results[1], CultureInfo.InvariantCulture );
