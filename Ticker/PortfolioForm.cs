@@ -69,7 +69,7 @@ namespace Ticker
             bs.DataSource = ttdtNew;
             watchFormDataGridView.AutoGenerateColumns = false;
             watchFormDataGridView.DataSource = bs;
-            watchFormDataGridView.Sort(watchFormDataGridView.Columns[0], ListSortDirection.Ascending);  // sort by ticker
+            watchFormDataGridView.Sort(tickerDataGridViewLinkColumn, ListSortDirection.Ascending);  // sort by ticker
         }
 
         private void PortfolioForm_Load(object sender, EventArgs e)
@@ -91,16 +91,16 @@ namespace Ticker
         private void selectRow(int rowIndex)
         {
             watchFormDataGridView.Rows[rowIndex].Selected = true;
-            watchFormDataGridView.CurrentCell = watchFormDataGridView[0, rowIndex];
+            watchFormDataGridView.CurrentCell = watchFormDataGridView[tickerDataGridViewLinkColumn.Index, rowIndex];
         }
 
         private void watchFormDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             // Only clicks in the ticker link column open a page; the symbol is escaped so it
             // cannot change the query string.
-            if (e.ColumnIndex == 0 && watchFormDataGridView.CurrentRow != null)
+            if (e.ColumnIndex == tickerDataGridViewLinkColumn.Index && watchFormDataGridView.CurrentRow != null)
             {
-                Process.Start("http://www.stocknews.example/news/stock.shtml?" + Uri.EscapeDataString(watchFormDataGridView.CurrentRow.Cells[0].Value.ToString()));
+                Process.Start("http://www.stocknews.example/news/stock.shtml?" + Uri.EscapeDataString(watchFormDataGridView.CurrentRow.Cells[tickerDataGridViewLinkColumn.Index].Value.ToString()));
             }
         }
 
